@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class TipSign : MonoBehaviour {
+
+	public enum TipType
+	{
+		TIP_DRIVE_VEHICLE,
+		TIP_LOAD_ON_VEHICLE,
+		TIP_PLACE_OBJECT,
+		TIP_GATE,
+		TIP_ROTOR,
+		TIP_ROLLER,
+		TIP_DRILL,
+		TIP_WRECKING_CRANE,
+		TIP_PALETTE,
+		TIP_FILL_THE_HOLE,
+		TIP_EMPTY_BIN,
+		TIP_EXTINGUISH_FIRE,
+		TIP_CONNECT_TRAILER,
+		TIP_SWITCH_VEHICLES
+	}
+
+	public TipType tipType;
+
+}
