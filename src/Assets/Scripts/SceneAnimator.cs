@@ -1,0 +1,60 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+// Fades the screen to a colour, loads a scene and fades back in. Runs on unscaled time: the pause menu stops time.
+public class SceneAnimator : MonoBehaviour
+{
+    public static bool isFading;
+
+    private SpriteRenderer curtain;
+    private int scene;
+    private float fadeOut;
+    private float fadeIn;
+    private float secondsElapsed;
+    private bool sceneLoaded;
+
+    public static void loadLevel(int scene, float fadeOut, float fadeIn, Color color)
+    {
+        if (isFading)
+        {
+            return;
+        }
+        isFading = true;
+
+        GameObject o = new GameObject("sceneAnimator");
+        DontDestroyOnLoad(o);
+        SceneAnimator animator = o.AddComponent<SceneAnimator>();
+        animator.scene = scene;
+        animator.fadeOut = fadeOut;
+        animator.fadeIn = fadeIn;
+        animator.curtain = o.AddComponent<SpriteRenderer>();
+        color.a = 0;
+        animator.curtain.color = color;
+    }
+
+    void Update()
+    {
+        secondsElapsed += Time.unscaledDeltaTime;
+        Color color = curtain.color;
+        if (!sceneLoaded)
+        {
+            color.a = Mathf.Clamp(secondsElapsed / fadeOut, 0, 1);
+            if (secondsElapsed >= fadeOut)
+            {
+                SceneManager.LoadScene(scene);
+                sceneLoaded = true;
+                secondsElapsed = 0;
+            }
+        }
+        else
+        {
+            color.a = 1 - Mathf.Clamp(secondsElapsed / fadeIn, 0, 1);
+            if (secondsElapsed >= fadeIn)
+            {
+                isFading = false;
+                Destroy(gameObject);
+            }
+        }
+        curtain.color = color;
+    }
+}

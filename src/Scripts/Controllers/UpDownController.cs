@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class UpDownController : BaseController {
+
+	public UpDownController (GameObject container, GameObject upButton, GameObject downButton, GameScene gameScene) : base (container, gameScene)
+	{
+	}
+
+	public void onGetMouseButton (Vector2 touchPos)
+	{
+		gameScene.handleUpDownController (touchPos.y > button.transform.position.y ? 1 : -1);
+	}
+
+	public override void onGetMouseButtonUp ()
+	{
+		base.onGetMouseButtonUp ();
+		gameScene.stopCurrentVehicleLine ();
+	}
+}
