@@ -101,8 +101,8 @@ public static class Scenes
         Transform credits = menu.creditsWindow.transform;
         menu.infoText = text("infoText", credits, 0, 1);
         button("rate", credits, -2.5f, -1.8f, 1.6f, 0.8f).tag = "button";
-        menu.restoreButton = button("restore", credits, 0, -1.8f, 1.6f, 0.8f);
-        menu.privacyButton = button("privacy", credits, 2.5f, -1.8f, 1.6f, 0.8f);
+        menu.restoreButton = button("restore", credits, 2.5f, -1.8f, 1.6f, 0.8f);
+        menu.privacyButton = button("privacy", credits, 1.2f, -1.8f, 1.6f, 0.8f);
         menu.restoreButton.tag = menu.privacyButton.tag = "button";
 
         menu.languagesWindow = make("languagesWindow", null, 0, 0, -3, 11, 5);
@@ -167,6 +167,7 @@ public static class Scenes
         menuWindow.share = button("share", menuObject.transform, 0, -1.5f, 1, 1, -0.1f);
         menuWindow.skip = button("skip", menuObject.transform, 0, -1.5f, 3, 0.8f, -0.1f);
         menuWindow.skipText = text("skipText", menuWindow.skip.transform, 0, 0);
+        menuWindow.skip.SetActive(false);
         menuWindow.text = text("pauseText", menuObject.transform, 0, 1.1f);
         menuWindow.exitSprite = menuWindow.backRenderer.sprite;
         menuWindow.nextSprite = new Sprite("next");
