@@ -48,7 +48,7 @@ public static class Scenes
     public static AudioSource audio(GameObject o, string clip, bool loop = false)
     {
         AudioSource source = o.AddComponent<AudioSource>();
-        source.clip = new AudioClip(clip, 0.3f);
+        source.clip = new AudioClip(clip);
         source.loop = loop;
         return source;
     }
