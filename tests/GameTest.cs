@@ -7,7 +7,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Each test plays the game from the host's start, with prefs of its own, and reads what it printed.
-public abstract class GameTest
+public abstract class GameTest : IDisposable
 {
     protected const string ROLLER = "<v n='Roller' d='1' x='-4.5' y='-2.5'/>";
     protected readonly StringWriter log = new StringWriter();
@@ -16,6 +16,11 @@ public abstract class GameTest
     protected GameTest()
     {
         Console.SetOut(log);
+    }
+
+    public void Dispose()
+    {
+        Directory.Delete(data, true);
     }
 
     // a start of the game, as the README's command makes it
