@@ -1,5 +1,3 @@
-using UnityEngine;
-
 public class ObjectiveDriveVehicle : BaseObjective {
 
 	private float targetX;
