@@ -169,7 +169,6 @@ public static class Scenes
         menuWindow.skipText = text("skipText", menuWindow.skip.transform, 0, 0);
         menuWindow.skip.SetActive(false);
         menuWindow.text = text("pauseText", menuObject.transform, 0, 1.1f);
-        menuWindow.exitSprite = menuWindow.backRenderer.sprite;
         menuWindow.nextSprite = new Sprite("next");
 
         GameObject tip = make("tipWindow", null, 0, 0, 0, 8, 5);
@@ -213,7 +212,6 @@ public static class Scenes
         scene.catchSpriteRenderer = sprite(catchButton);
         scene.catchNotPressed = scene.catchSpriteRenderer.sprite;
         scene.catchPressed = new Sprite("catchPressed");
-        scene.statusSprite = new Sprite("status");
         scene.pauseButton = button("pauseButton", gui, 0, 3, 0.8f, 0.8f);
         scene.helpButton = button("helpButton", gui, 0, 3, 0.8f, 0.8f);
         scene.switchButton = button("switchButton", gui, 0, 3, 0.8f, 0.8f);

@@ -52,14 +52,14 @@ namespace UnityEngine
     // Its motor turns the object it sits on, motorSpeed degrees a second.
     public class HingeJoint2D : Behaviour
     {
-        public bool useMotor = true;
         public JointMotor2D motor;
     }
 
-    // Sits on the sliding part; the translation is its height above its parent, the anchor.
+    // Sits on the sliding part; the translation is its height above its parent, the anchor. A body of another object
+    // resting on the part presses it down onto the anchor.
     public class SliderJoint2D : Behaviour
     {
-        public float jointTranslation => transform.localPosition.y;
+        public float jointTranslation => Engine.pressed(GetComponent<Collider2D>()) ? 0 : transform.localPosition.y;
     }
 
     public struct RaycastHit2D
@@ -141,8 +141,7 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        public string lastTrigger;
-        public void SetTrigger(string trigger) => lastTrigger = trigger;
+        public void SetTrigger(string trigger) { }
     }
 }
 

@@ -65,7 +65,6 @@ namespace UnityEngine
     {
         public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
         public static float Abs(float v) => Math.Abs(v);
-        public static float Min(float a, float b) => Math.Min(a, b);
         public static float Max(float a, float b) => Math.Max(a, b);
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp(t, 0, 1);
     }
