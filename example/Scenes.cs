@@ -140,7 +140,7 @@ public static class Scenes
         levels.levelButtons = new TextMeshPro[24];
         for (int i = 0; i < 24; i++)
             levels.levelButtons[i] = text(null, null, 0, 0, button("level" + (i + 1), window.transform, -5 + 2 * (i % 6), 1.8f - 1.2f * (i / 6), 1, 1, -0.1f));
-        button("close", window.transform, 5.5f, 3, 1, 1, -0.1f);
+        button("close", window.transform, 4, 3, 1, 1, -0.1f);
         levels.openSprite = new Sprite("levelOpen");
         levels.lockedSprite = new Sprite("levelLocked");
 
@@ -165,6 +165,7 @@ public static class Scenes
         menuWindow.restart = button("restart", menuObject.transform, 0, -0.35f, 1, 1, -0.1f);
         menuWindow.exit = button("exit", menuObject.transform, -2.1f, -0.35f, 1, 1, -0.1f);
         menuWindow.share = button("share", menuObject.transform, 0, -1.5f, 1, 1, -0.1f);
+        menuWindow.share.SetActive(false);
         menuWindow.skip = button("skip", menuObject.transform, 0, -1.5f, 3, 0.8f, -0.1f);
         menuWindow.skipText = text("skipText", menuWindow.skip.transform, 0, 0);
         menuWindow.skip.SetActive(false);

@@ -99,6 +99,7 @@ public class GameSceneTests : GameTest
         driveRight(2);
         Assert.True(get<GameScene>().getTrailer().isConnected());
         Assert.Equal("Level completed!", menuText);
+        Assert.NotNull(find("share"));
     }
 
     [Fact]
@@ -143,6 +144,7 @@ public class GameSceneTests : GameTest
         Assert.Equal(0, Time.timeScale);
         Assert.True(AudioListener.pause);
         Assert.Equal("Paused", menuText);
+        Assert.Null(find("share"));
         Host.back();
         Assert.Equal(1, Time.timeScale);
         Assert.Null(find("menuWindow"));
@@ -161,6 +163,7 @@ public class GameSceneTests : GameTest
         Host.wait(1.1f);
         Assert.Equal(1, Engine.scene);
         Assert.True(manager.menuMusic.isPlaying);
+        Assert.False(AudioListener.pause);
     }
 
     [Fact]

@@ -23,18 +23,23 @@ public class MapTests : GameTest
     public void aWorldOpensItsLevelsForANewPlayer()
     {
         map();
-        Transform city = find("city").transform;
-        Engine.setTouch(Camera.main.WorldToScreenPoint(city.position), TouchPhase.Began);
-        Engine.frame();
-        Assert.Equal(0.9f, city.localScale.x, 3);
-        Engine.setTouch(Camera.main.WorldToScreenPoint(city.position), TouchPhase.Ended);
-        Engine.frame();
-        Assert.Equal(1, city.localScale.x);
-        Assert.True(window.gameObject.activeSelf);
-        Assert.Equal("1", levelText(1));
-        Assert.Equal("", levelText(2));
-        Host.tap("close");
-        Assert.False(window.gameObject.activeSelf);
+        foreach (string world in new[] { "hard", "city" })
+        {
+            Transform button = find(world).transform;
+            Engine.setTouch(Camera.main.WorldToScreenPoint(button.position), TouchPhase.Began);
+            Engine.frame();
+            Assert.Equal(0.9f, button.localScale.x, 3);
+            Engine.setTouch(Camera.main.WorldToScreenPoint(button.position), TouchPhase.Ended);
+            Engine.frame();
+            Assert.Equal(1, button.localScale.x);
+            Assert.True(window.gameObject.activeSelf);
+            Assert.Equal("1", levelText(1));
+            Assert.Equal("", levelText(2));
+            Host.tap("close");
+            Host.wait(0.6f);
+            Assert.Equal(1, Engine.scene);
+            Assert.False(window.gameObject.activeSelf);
+        }
         Host.tap("snowland");
         Host.back();
         Assert.False(window.gameObject.activeSelf);

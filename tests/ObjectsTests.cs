@@ -128,6 +128,7 @@ public class ObjectsTests : GameTest
         Assert.Equal("Level failed", get<MenuWindow>().text.text);
         Assert.Null(find("back"));
         Assert.All(new[] { "restart", "exit", "skip" }, name => Assert.NotNull(find(name)));
+        Assert.Null(find("share"));
     }
 
     [Fact]

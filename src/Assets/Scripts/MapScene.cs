@@ -275,8 +275,8 @@ public class MapScene : BaseScene
                 city.onFingerMoved();
                 snowland.onFingerMoved();
                 bonus.onFingerMoved();
-                hardcore.onFingerReleased();
-                premium.onFingerReleased();
+                hardcore.onFingerMoved();
+                premium.onFingerMoved();
 
                 Vector3 wp = Camera.main.ScreenToWorldPoint(Input.mousePosition);
                 Vector2 touchPos = new Vector2(wp.x, wp.y);

@@ -615,6 +615,7 @@ public class GameScene : BaseScene {
         gameManager.HideBanner();
         levelFinished = true;
         Time.timeScale = 1.0f;
+        AudioListener.pause = false;
         if (gameManager.SETTING_MUSIC_ENABLED) {
             gameManager.menuMusic.Play();
         }
