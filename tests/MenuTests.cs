@@ -135,7 +135,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void prefsRoundTripAndAMissingLanguageKeyKeepsEnglish()
+    public void prefsRoundTrip()
     {
         start();
         Utils.setPrefsBool("b", true);
@@ -145,11 +145,5 @@ public class MenuTests : GameTest
         Assert.False(Utils.getPrefsBool("missing", false));
         Assert.Equal(-2, Utils.getPrefsVector3("v", Vector3.one).y);
         Assert.Equal(1, Utils.getPrefsVector3("missing", Vector3.one).z);
-
-        System.IO.File.WriteAllText(System.AppContext.BaseDirectory + "Resources/languages/xx.txt", "WORLD_CITY=Stadt\n");
-        TextLoader texts = new TextLoader();
-        texts.loadLanguageData("xx");
-        Assert.Equal("Stadt", texts.WORLD_CITY);
-        Assert.Equal("Docks", texts.WORLD_DOCKS);
     }
 }

@@ -28,7 +28,6 @@ public class ObjectiveDriveVehicle : BaseObjective {
 			objectivesManager.stopProgressClock ();
 	}
 
-	// the pointer shows the way to the vehicle that must go there
 	public override void onVehicleActivated (BaseVehicle activatedVehicle)
 	{
 		if (activatedVehicle == targetVehicle)

@@ -6,7 +6,6 @@ public class ObjectiveLoadOnVehicle : BaseObjectsObjective<BaseObject> {
 	{
 	}
 
-	// standing on the vehicle's top
 	private bool isResting (Bounds cargo, Bounds vehicle)
 	{
 		return cargo.center.x > vehicle.min.x && cargo.center.x < vehicle.max.x && Mathf.Abs (cargo.min.y - vehicle.max.y) < 0.2f;

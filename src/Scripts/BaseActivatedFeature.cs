@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// A feature that a step button drives.
 public abstract class BaseActivatedFeature : MonoBehaviour {
 
 	public abstract void onButtonActivated ();

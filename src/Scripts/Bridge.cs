@@ -1,10 +1,7 @@
 using com.zenmevio.constructioncity2;
 using UnityEngine;
 
-// A bridge part: brought near its ghost it snaps into place and stays there, still.
 public class Bridge : MonoBehaviour {
-
-	private const float SNAP_DISTANCE = 0.3f;
 
 	private Rigidbody2D body;
 	private Vector3 ghostPosition;
@@ -23,7 +20,7 @@ public class Bridge : MonoBehaviour {
 
 	void Update ()
 	{
-		if (!placed && Vector3.Distance (transform.position, ghostPosition) < SNAP_DISTANCE)
+		if (!placed && Vector3.Distance (transform.position, ghostPosition) < 0.3f)
 			placed = true;
 
 		if (placed)

@@ -1,15 +1,13 @@
 using UnityEngine;
 
-// Follows its target smoothly, inside the level's walls.
 public class SmoothCamera2D {
-
-	private const float LEFT_WALL = -6.4f;
-	private const float BOTTOM_WALL = -3.6f;
-	private const float SMOOTHNESS = 5f;
 
 	private Camera camera;
 	private Transform chaseTarget;
-	private float minX, maxX, minY, maxY;
+	private float minX;
+	private float maxX;
+	private float minY;
+	private float maxY;
 
 	public SmoothCamera2D (Camera camera)
 	{
@@ -20,9 +18,9 @@ public class SmoothCamera2D {
 	{
 		float halfHeight = camera.orthographicSize;
 		float halfWidth = halfHeight * Screen.width / Screen.height;
-		minX = LEFT_WALL + halfWidth;
+		minX = -6.4f + halfWidth;
 		maxX = Mathf.Max (minX, boundX - halfWidth);
-		minY = BOTTOM_WALL + halfHeight;
+		minY = -3.6f + halfHeight;
 		maxY = Mathf.Max (minY, boundY - halfHeight);
 	}
 
@@ -45,7 +43,7 @@ public class SmoothCamera2D {
 	{
 		Vector3 position = camera.transform.position;
 		Vector3 target = clamp (chaseTarget.position);
-		float t = SMOOTHNESS * Time.deltaTime;
+		float t = 5f * Time.deltaTime;
 		camera.transform.position = new Vector3 (Mathf.Lerp (position.x, target.x, t), Mathf.Lerp (position.y, target.y, t), position.z);
 	}
 

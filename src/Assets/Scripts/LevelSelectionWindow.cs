@@ -2,27 +2,23 @@ using System;
 using TMPro;
 using UnityEngine;
 
-// The levels of one world, or the bonus levels: a tap on an open one plays it.
 public class LevelSelectionWindow : MonoBehaviour
 {
-    private const int LEVELS_IN_WORLD = 24;
-    private const int FIRST_BONUS_LEVEL = 1001;
-
     public TextMeshPro[] levelButtons;
     public Sprite openSprite;
     public Sprite lockedSprite;
     public GameObject popup;
 
-    private int[] levelIDs = new int[LEVELS_IN_WORLD];
-    private bool[] levelOpen = new bool[LEVELS_IN_WORLD];
+    private int[] levelIDs = new int[24];
+    private bool[] levelOpen = new bool[24];
     private int worldID;
 
     public void displayLevels(int maxEnabledLevel, int worldID)
     {
         this.worldID = worldID;
-        for (int i = 0; i < LEVELS_IN_WORLD; i++)
+        for (int i = 0; i < 24; i++)
         {
-            displayLevel(i, (worldID - 1) * LEVELS_IN_WORLD + i + 1, i < maxEnabledLevel);
+            displayLevel(i, (worldID - 1) * 24 + i + 1, i < maxEnabledLevel);
         }
     }
 
@@ -31,12 +27,12 @@ public class LevelSelectionWindow : MonoBehaviour
         GameManager gameManager = GameManager.getInstance;
         bool[] unlocked = { gameManager.bonusLevel1Unlocked, gameManager.bonusLevel2Unlocked, gameManager.bonusLevel3Unlocked };
         worldID = 1;
-        for (int i = 0; i < LEVELS_IN_WORLD; i++)
+        for (int i = 0; i < 24; i++)
         {
             levelButtons[i].gameObject.SetActive(i < unlocked.Length);
             if (i < unlocked.Length)
             {
-                displayLevel(i, FIRST_BONUS_LEVEL + i, unlocked[i]);
+                displayLevel(i, 1001 + i, unlocked[i]);
             }
         }
     }
@@ -46,8 +42,16 @@ public class LevelSelectionWindow : MonoBehaviour
         levelIDs[i] = levelID;
         levelOpen[i] = open;
         levelButtons[i].gameObject.SetActive(true);
-        levelButtons[i].text = open ? (i + 1).ToString() : "";
-        levelButtons[i].GetComponent<SpriteRenderer>().sprite = open ? openSprite : lockedSprite;
+        if (open)
+        {
+            levelButtons[i].text = (i + 1).ToString();
+            levelButtons[i].GetComponent<SpriteRenderer>().sprite = openSprite;
+        }
+        else
+        {
+            levelButtons[i].text = "";
+            levelButtons[i].GetComponent<SpriteRenderer>().sprite = lockedSprite;
+        }
     }
 
     void Update()
@@ -58,7 +62,11 @@ public class LevelSelectionWindow : MonoBehaviour
         }
         Vector3 wp = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         RaycastHit2D hit = Physics2D.Raycast(new Vector2(wp.x, wp.y), Vector2.zero);
-        int i = hit.collider == null ? -1 : Array.IndexOf(levelButtons, hit.collider.GetComponent<TextMeshPro>());
+        int i = -1;
+        if (hit.collider != null)
+        {
+            i = Array.IndexOf(levelButtons, hit.collider.GetComponent<TextMeshPro>());
+        }
         if (i < 0)
         {
             return;
@@ -71,7 +79,7 @@ public class LevelSelectionWindow : MonoBehaviour
             gameManager.menuMusic.Stop();
             SceneAnimator.loadLevel(2, 0.5f, 0.5f, Color.black);
         }
-        else if (levelIDs[i] >= FIRST_BONUS_LEVEL)
+        else if (levelIDs[i] >= 1001)
         {
             popup.SetActive(true);
         }

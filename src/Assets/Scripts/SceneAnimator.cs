@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-// Fades the screen to a colour, loads a scene and fades back in. Runs on unscaled time: the pause menu stops time.
 public class SceneAnimator : MonoBehaviour
 {
     public static bool isFading;

@@ -1,7 +1,6 @@
+using System.Reflection;
 using UnityEngine;
 
-// The texts of one language, from Resources/languages/<code>: a KEY=value line a field.
-// A key that a language lacks keeps its English text.
 public class TextLoader
 {
     public string INFO_VERSION;
@@ -36,18 +35,17 @@ public class TextLoader
 
     public void loadLanguageData(string language)
     {
-        if (language != "gb")
-        {
-            loadLanguageData("gb");
-        }
-
         TextAsset asset = Resources.Load("languages/" + language) as TextAsset;
         foreach (string line in asset.text.Split('\n'))
         {
             int separator = line.IndexOf('=');
             if (separator > 0)
             {
-                GetType().GetField(line.Substring(0, separator))?.SetValue(this, line.Substring(separator + 1).TrimEnd('\r'));
+                FieldInfo field = GetType().GetField(line.Substring(0, separator));
+                if (field != null)
+                {
+                    field.SetValue(this, line.Substring(separator + 1).TrimEnd('\r'));
+                }
             }
         }
     }

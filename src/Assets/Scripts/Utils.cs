@@ -6,12 +6,24 @@ namespace com.zenmevio.constructioncity2
     {
         public static bool getPrefsBool(string key, bool defaultValue)
         {
-            return PlayerPrefs.GetInt(key, defaultValue ? 1 : 0) == 1;
+            int defaultInt = 0;
+            if (defaultValue)
+            {
+                defaultInt = 1;
+            }
+            return PlayerPrefs.GetInt(key, defaultInt) == 1;
         }
 
         public static void setPrefsBool(string key, bool value)
         {
-            PlayerPrefs.SetInt(key, value ? 1 : 0);
+            if (value)
+            {
+                PlayerPrefs.SetInt(key, 1);
+            }
+            else
+            {
+                PlayerPrefs.SetInt(key, 0);
+            }
         }
 
         public static Vector3 getPrefsVector3(string key, Vector3 defaultValue)
@@ -41,7 +53,6 @@ namespace com.zenmevio.constructioncity2
             spriteRenderer.transform.localScale = scale;
         }
 
-        // a faint copy of the sprite: where an object belongs
         public static void createGhost(SpriteRenderer original, float x, float y)
         {
             GameObject ghost = new GameObject(original.name + "Ghost");

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// A world on the map: smaller while the finger holds it.
 public class WorldTextButton : MonoBehaviour
 {
     private Vector3 normalScale;

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// A control of the game scene: the finger that holds it, and its pressed look.
 public abstract class BaseController {
 
 	protected GameObject button;

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// Holds the catch while pressed, or, out of pressing mode, toggles it with each press.
 public class CatchController : BaseController {
 
 	private SpriteRenderer spriteRenderer;

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// A pad: the stick follows the finger inside the pad's base.
 public class DigitalController : BaseController {
 
 	private GameObject padBase;

@@ -8,7 +8,10 @@ public class LeftRightController : BaseController {
 
 	public void onGetMouseButton (Vector2 touchPos)
 	{
-		gameScene.handleLeftRightController (touchPos.x > button.transform.position.x ? 1 : -1);
+		if (touchPos.x > button.transform.position.x)
+			gameScene.handleLeftRightController (1);
+		else
+			gameScene.handleLeftRightController (-1);
 	}
 
 	public override void onGetMouseButtonUp ()

@@ -8,7 +8,10 @@ public class UpDownController : BaseController {
 
 	public void onGetMouseButton (Vector2 touchPos)
 	{
-		gameScene.handleUpDownController (touchPos.y > button.transform.position.y ? 1 : -1);
+		if (touchPos.y > button.transform.position.y)
+			gameScene.handleUpDownController (1);
+		else
+			gameScene.handleUpDownController (-1);
 	}
 
 	public override void onGetMouseButtonUp ()

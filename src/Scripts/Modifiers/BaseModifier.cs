@@ -1,9 +1,10 @@
 using UnityEngine;
 
-// Animates a value from..to over a duration.
 public abstract class BaseModifier {
 
-	private float duration, from, to;
+	private float duration;
+	private float from;
+	private float to;
 	private float secondsElapsed;
 
 	protected BaseModifier (float duration, float from, float to)
@@ -23,7 +24,9 @@ public abstract class BaseModifier {
 	public bool update (float deltaTime)
 	{
 		secondsElapsed += deltaTime;
-		float progress = duration > 0 ? Mathf.Clamp (secondsElapsed / duration, 0, 1) : 1;
+		float progress = 1;
+		if (duration > 0)
+			progress = Mathf.Clamp (secondsElapsed / duration, 0, 1);
 		apply (Mathf.Lerp (from, to, progress));
 		return progress >= 1;
 	}

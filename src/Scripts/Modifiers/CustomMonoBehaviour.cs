@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// A behaviour animated by modifiers: each advances with the frame's time until it is done.
 public class CustomMonoBehaviour : MonoBehaviour {
 
 	private List<BaseModifier> modifiers = new List<BaseModifier> ();
@@ -18,6 +17,10 @@ public class CustomMonoBehaviour : MonoBehaviour {
 
 	public void updateModifiers ()
 	{
-		modifiers.RemoveAll (modifier => modifier.update (Time.deltaTime));
+		for (int i = modifiers.Count - 1; i >= 0; i--)
+		{
+			if (modifiers [i].update (Time.deltaTime))
+				modifiers.RemoveAt (i);
+		}
 	}
 }

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 
-// An objective over a set of objects, done once every one of them is. With the progress clock they must stay
-// so until the clock ends.
 public abstract class BaseObjectsObjective<T> : BaseObjective {
 
 	private List<T> objects = new List<T> ();
@@ -28,7 +26,12 @@ public abstract class BaseObjectsObjective<T> : BaseObjective {
 
 	public override void onUpdate ()
 	{
-		bool done = objects.TrueForAll (isDone);
+		bool done = true;
+		foreach (T o in objects)
+		{
+			if (!isDone (o))
+				done = false;
+		}
 		if (!useProgressClock)
 		{
 			if (done)

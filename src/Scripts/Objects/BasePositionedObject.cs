@@ -2,10 +2,7 @@ using System.Collections.Generic;
 using com.zenmevio.constructioncity2;
 using UnityEngine;
 
-// An object with a destination: the destination is filled by any object of its type standing on it.
 public class BasePositionedObject : MonoBehaviour {
-
-	private const float TOLERANCE = 0.5f;
 
 	[HideInInspector]
 	public BaseObject.ObjectType objectType;
@@ -35,7 +32,7 @@ public class BasePositionedObject : MonoBehaviour {
 	{
 		for (int i = 0; i < possibleObjectsCount; i++)
 		{
-			if (((Vector2) possibleObjects [i].transform.position - destination).magnitude < TOLERANCE)
+			if (((Vector2) possibleObjects [i].transform.position - destination).magnitude < 0.5f)
 				return true;
 		}
 		return false;

@@ -1,9 +1,6 @@
 using UnityEngine;
 
-// The cement's surface: each drop of cement raises it; full at maxY.
 public class CementSensor : MonoBehaviour {
-
-	private const float STEP = 0.1f;
 
 	private float maxY;
 
@@ -17,12 +14,12 @@ public class CementSensor : MonoBehaviour {
 		if (!isFull () && other.gameObject.CompareTag ("cement"))
 		{
 			Destroy (other.gameObject);
-			transform.Translate (0, STEP, 0);
+			transform.Translate (0, 0.1f, 0);
 		}
 	}
 
 	public bool isFull ()
 	{
-		return transform.position.y >= maxY - STEP / 2;
+		return transform.position.y >= maxY - 0.05f;
 	}
 }

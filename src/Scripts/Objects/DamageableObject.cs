@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// Each hit takes health by its speed; with none left the object explodes and the level fails.
 public class DamageableObject : BaseObject {
 
 	public HealthBar healthBar;

@@ -1,9 +1,6 @@
 using UnityEngine;
 
-// A fire (its parent) that grows by one every increaseFireEverySeconds; each drop of water puts it out by one.
 public class FireSensor : MonoBehaviour {
-
-	private const int MAX_FIRE_SIZE = 5;
 
 	[HideInInspector]
 	public int increaseFireEverySeconds;
@@ -18,7 +15,7 @@ public class FireSensor : MonoBehaviour {
 
 	void Update ()
 	{
-		if (fireSize > 0 && fireSize < MAX_FIRE_SIZE)
+		if (fireSize > 0 && fireSize < 5)
 		{
 			secondsElapsed += Time.deltaTime;
 			if (secondsElapsed >= increaseFireEverySeconds)

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// Flattened once the roller passes over it.
 public class TarmacRock : MonoBehaviour {
 
 	private bool flat = false;

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// Its trigger is the hitch: the first vehicle that touches it hooks the trailer and pulls it.
 public class BaseTrailer : MonoBehaviour {
 
 	private bool connected = false;

@@ -6,7 +6,6 @@ public abstract class BaseVehicle : MonoBehaviour {
 
 	protected GameScene gameScene;
 	protected Rigidbody2D body;
-	protected int direction;
 	protected int vehicleID;
 
 	private SpriteRenderer spriteRenderer;
@@ -20,7 +19,6 @@ public abstract class BaseVehicle : MonoBehaviour {
 
 	public abstract VehicleType getVehicleType ();
 
-	// shows the controls that the vehicle needs
 	public abstract void onVehicleActivated ();
 
 	public void passGameScene (GameScene gameScene)
@@ -30,7 +28,7 @@ public abstract class BaseVehicle : MonoBehaviour {
 
 	public void setDirection (int direction)
 	{
-		this.direction = direction;
+		// the prefab already faces its direction: GameScene picks "Roller" or "RollerRight"
 	}
 
 	public void setVehicleID (int vehicleID)
@@ -48,10 +46,12 @@ public abstract class BaseVehicle : MonoBehaviour {
 		return transform;
 	}
 
-	// the current vehicle in full colour, the others dimmed
 	public void setActive (bool active)
 	{
-		spriteRenderer.color = active ? Color.white : new Color (0.6f, 0.6f, 0.6f);
+		if (active)
+			spriteRenderer.color = Color.white;
+		else
+			spriteRenderer.color = new Color (0.6f, 0.6f, 0.6f);
 	}
 
 	public void onDeactivateVehicle ()
@@ -91,7 +91,6 @@ public abstract class BaseVehicle : MonoBehaviour {
 	{
 	}
 
-	// a vehicle that held the exploded object lets it go
 	public void onObjectExlopded (int objectID)
 	{
 		if (gameScene.hookedObjects.Remove (objectID))

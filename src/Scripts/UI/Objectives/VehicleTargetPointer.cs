@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// An arrow at the screen's edge toward the target, while the target is off screen.
 public class VehicleTargetPointer : MonoBehaviour {
 
 	public GameObject arrow;
@@ -33,7 +32,9 @@ public class VehicleTargetPointer : MonoBehaviour {
 		Vector3 cameraPosition = Camera.main.transform.position;
 		float halfWidth = GameManager.getInstance.screenHalfWidth;
 		float distance = targetX - cameraPosition.x;
-		float side = distance > 0 ? 1 : -1;
+		float side = -1;
+		if (distance > 0)
+			side = 1;
 		arrow.SetActive (activated && Mathf.Abs (distance) > halfWidth);
 		arrow.transform.position = new Vector3 (cameraPosition.x + side * (halfWidth - 0.5f), cameraPosition.y, arrow.transform.position.z);
 		arrow.transform.localScale = new Vector3 (side, 1, 1);

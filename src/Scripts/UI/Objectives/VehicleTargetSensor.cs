@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// The place a vehicle must reach: knows which vehicles stand inside it.
 public class VehicleTargetSensor : MonoBehaviour {
 
 	private List<BaseVehicle> vehiclesInside = new List<BaseVehicle> ();
