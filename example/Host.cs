@@ -49,9 +49,9 @@ public static class Host
         frame(point, TouchPhase.Ended);
     }
 
-    public static void drag(float dx, float dy)
+    public static void drag(float dx, float dy, string name = null)
     {
-        Vector2 point = new Vector2(Screen.width / 2f, Screen.height / 2f);
+        Vector2 point = name != null ? screenPoint(name) : new Vector2(Screen.width / 2f, Screen.height / 2f);
         frame(point, TouchPhase.Began);
         for (int i = 0; i < 10; i++) frame(point = point + new Vector2(dx / 10, dy / 10), TouchPhase.Moved);
         frame(point, TouchPhase.Ended);
@@ -99,14 +99,14 @@ public static class Host
                 if (w.Length == 3) touch(w[1], 0, 0, f(2));
                 else touch(w[1], f(2), f(3), f(4));
                 break;
-            case "drag": drag(f(1), f(2)); break;
+            case "drag": drag(f(1), f(2), w.Length > 3 ? w[3] : null); break;
             case "back": back(); break;
             case "wait": wait(f(1)); break;
             case "move": move(w[1], f(2), f(3)); break;
             case "show": Console.Write(show()); break;
             case "quit": return false;
             case null: break;
-            default: Console.WriteLine("commands: tap NAME | touch NAME [DX DY] [S] | drag DX DY | back | wait S | move NAME X Y | show | quit"); break;
+            default: Console.WriteLine("commands: tap NAME | touch NAME [DX DY] [S] | drag DX DY [NAME] | back | wait S | move NAME X Y | show | quit"); break;
         }
         return !Engine.quitRequested;
     }

@@ -15,7 +15,7 @@ public static class Scenes
         Engine.registerScene(0, menu);
         Engine.registerScene(1, map);
         Engine.registerScene(2, game);
-        Engine.registerScene(3, () => { });
+        Engine.registerScene(3, settings);
         Prefabs.register();
     }
 
@@ -195,28 +195,16 @@ public static class Scenes
         targetPointer.arrow = make("arrow", targetPointer.transform, 0, 0, -7, 0.8f, 0.8f);
 
         Transform gui = make("guiLayer", cam.transform, 0, 0, 2).transform;
-        GameObject leftRight = button("leftRightController", gui, 0, -2.6f, 3, 1.4f);
-        GameObject upDown = button("upDownController", gui, 0, -0.6f, 1.4f, 3);
-        GameObject padBase = button("padbase", gui, 0, -2.2f, 2, 2);
-        GameObject catchButton = button("catchButton", gui, 0, -0.2f, 1.2f, 1.2f);
-
         GameScene scene = new GameObject("gameScene").AddComponent<GameScene>();
-        scene.leftRightContainer = leftRight;
-        scene.leftButton = make("leftButton", leftRight.transform, -0.75f, 0, -0.1f, 1.2f, 1.2f);
-        scene.rightButton = make("rightButton", leftRight.transform, 0.75f, 0, -0.1f, 1.2f, 1.2f);
-        scene.upDownContainer = upDown;
-        scene.upButton = make("upButton", upDown.transform, 0, 0.75f, -0.1f, 1.2f, 1.2f);
-        scene.downButton = make("downButton", upDown.transform, 0, -0.75f, -0.1f, 1.2f, 1.2f);
-        scene.padBase = padBase;
-        scene.padStick = make("padStick", padBase.transform, 0, 0, -0.1f, 0.8f, 0.8f);
-        scene.catchButton = catchButton;
-        scene.catchSpriteRenderer = sprite(catchButton);
+        controls(gui, scene);
+        scene.leftButton = make("leftButton", scene.leftRightContainer.transform, -0.75f, 0, -0.1f, 1.2f, 1.2f);
+        scene.rightButton = make("rightButton", scene.leftRightContainer.transform, 0.75f, 0, -0.1f, 1.2f, 1.2f);
+        scene.upButton = make("upButton", scene.upDownContainer.transform, 0, 0.75f, -0.1f, 1.2f, 1.2f);
+        scene.downButton = make("downButton", scene.upDownContainer.transform, 0, -0.75f, -0.1f, 1.2f, 1.2f);
+        scene.padStick = make("padStick", scene.padBase.transform, 0, 0, -0.1f, 0.8f, 0.8f);
+        scene.catchSpriteRenderer = sprite(scene.catchButton);
         scene.catchNotPressed = scene.catchSpriteRenderer.sprite;
         scene.catchPressed = new Sprite("catchPressed");
-        scene.pauseButton = button("pauseButton", gui, 0, 3, 0.8f, 0.8f);
-        scene.helpButton = button("helpButton", gui, 0, 3, 0.8f, 0.8f);
-        scene.switchButton = button("switchButton", gui, 0, 3, 0.8f, 0.8f);
-        scene.destroyButton = button("destroyButton", gui, 0, 3, 0.8f, 0.8f);
         scene.guiLayer = gui.gameObject;
         scene.menuWindow = menuObject;
         scene.pauseText = menuWindow.text;
@@ -228,5 +216,29 @@ public static class Scenes
         scene.objectivesWindow = objectivesWindow;
         scene.targetSensor = targetSensor;
         scene.targetPointer = targetPointer;
+    }
+
+    // The game's eight controls on the gui layer, in the scene script's fields of the same names.
+    private static void controls(Transform gui, MonoBehaviour scene)
+    {
+        (string field, string name, float y, float width, float height)[] controls =
+        {
+            ("padBase", "padbase", -2.2f, 2, 2), ("leftRightContainer", "leftRightController", -2.6f, 3, 1.4f),
+            ("upDownContainer", "upDownController", -0.6f, 1.4f, 3), ("catchButton", "catchButton", -0.2f, 1.2f, 1.2f),
+            ("pauseButton", "pauseButton", 3, 0.8f, 0.8f), ("helpButton", "helpButton", 3, 0.8f, 0.8f),
+            ("switchButton", "switchButton", 3, 0.8f, 0.8f), ("destroyButton", "destroyButton", 3, 0.8f, 0.8f)
+        };
+        foreach (var c in controls)
+            scene.GetType().GetField(c.field).SetValue(scene, button(c.name, gui, 0, c.y, c.width, c.height));
+    }
+
+    private static void settings()
+    {
+        GameObject cam = camera();
+        SettingsScene settings = new GameObject("settingsScene").AddComponent<SettingsScene>();
+        controls(make("guiLayer", cam.transform, 0, 0, 2).transform, settings);
+        button("back", cam.transform, 5.6f, 3, 1, 1, 5);
+        button("smaller", cam.transform, -0.8f, 0, 1, 1, 5);
+        button("bigger", cam.transform, 0.8f, 0, 1, 1, 5);
     }
 }

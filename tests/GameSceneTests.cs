@@ -189,15 +189,34 @@ public class GameSceneTests : GameTest
     }
 
     [Fact]
-    public void aSavedControlsLayoutPlacesTheControls()
+    public void theSettingsLayoutPlacesTheControlsInTheGame()
     {
         menu();
-        manager.leftRightData = new Vector3(-3, -2, 1.5f);
-        manager.saveControllersData();
+        Host.tap("settings");
+        Host.wait(1.1f);
+        Assert.Equal(-4.6f, x("leftRightController"), 3);
+        Host.drag(200, 100, "leftRightController");
+        Host.drag(300, -150, "pauseButton");
+        Host.tap("leftRightController");
+        Host.tap("bigger");
+        Host.back();
+        Host.wait(1.1f);
+        Assert.Equal(0, Engine.scene);
+
         level("1");
         Transform leftRight = find("leftRightController").transform;
-        Assert.Equal(-3, leftRight.localPosition.x);
-        Assert.Equal(1.5f, leftRight.localScale.x);
+        Assert.Equal(-2.6f, leftRight.localPosition.x, 3);
+        Assert.Equal(-1.6f, leftRight.localPosition.y, 3);
+        Assert.Equal(1.1f, leftRight.localScale.x, 3);
+        Assert.Equal(-2.8f, find("pauseButton").transform.localPosition.x, 3);
+        driveRight(1);
+        Assert.Equal(-1.5f, roller.transform.position.x, 1);
+
+        start();
+        Host.tap("settings");
+        Host.wait(1.1f);
+        Assert.Equal(1.1f, find("leftRightController").transform.localScale.x, 3);
+        Assert.Equal(1.5f, find("pauseButton").transform.localPosition.y, 3);
     }
 
     [Fact]
