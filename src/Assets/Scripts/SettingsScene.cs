@@ -129,31 +129,26 @@ public class SettingsScene : BaseScene
 
         if (Input.GetMouseButtonUp(0))
         {
-            if (draggedController != null)
+            draggedController = null;
+
+            Vector2 rayDirection = Vector2.zero;
+            RaycastHit2D hit = Physics2D.Raycast(touchPos, rayDirection);
+            if (hit.collider != null)
             {
-                draggedController = null;
-            }
-            else
-            {
-                Vector2 rayDirection = Vector2.zero;
-                RaycastHit2D hit = Physics2D.Raycast(touchPos, rayDirection);
-                if (hit.collider != null)
+                switch (hit.collider.name)
                 {
-                    switch (hit.collider.name)
-                    {
-                        case "bigger":
-                            gameManager.playButtonClickSound();
-                            changeControllerScale(0.1f);
-                            break;
-                        case "smaller":
-                            gameManager.playButtonClickSound();
-                            changeControllerScale(-0.1f);
-                            break;
-                        case "back":
-                            gameManager.playButtonClickSound();
-                            onBackButtonPressed();
-                            break;
-                    }
+                    case "bigger":
+                        gameManager.playButtonClickSound();
+                        changeControllerScale(0.1f);
+                        break;
+                    case "smaller":
+                        gameManager.playButtonClickSound();
+                        changeControllerScale(-0.1f);
+                        break;
+                    case "back":
+                        gameManager.playButtonClickSound();
+                        onBackButtonPressed();
+                        break;
                 }
             }
         }
