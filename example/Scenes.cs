@@ -224,7 +224,7 @@ public static class Scenes
         (string field, string name, float y, float width, float height)[] controls =
         {
             ("padBase", "padbase", -2.2f, 2, 2), ("leftRightContainer", "leftRightController", -2.6f, 3, 1.4f),
-            ("upDownContainer", "upDownController", -0.6f, 1.4f, 3), ("catchButton", "catchButton", -0.2f, 1.2f, 1.2f),
+            ("upDownContainer", "upDownController", -0.3f, 1.4f, 3), ("catchButton", "catchButton", -0.2f, 1.2f, 1.2f),
             ("pauseButton", "pauseButton", 3, 0.8f, 0.8f), ("helpButton", "helpButton", 3, 0.8f, 0.8f),
             ("switchButton", "switchButton", 3, 0.8f, 0.8f), ("destroyButton", "destroyButton", 3, 0.8f, 0.8f)
         };

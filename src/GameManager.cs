@@ -143,8 +143,9 @@ public class GameManager : MonoBehaviour
         {
             if (this.bannerView != null)
             {
-                this.bannerView.Destroy();
                 this.bannerView.Hide();
+                this.bannerView.Destroy();
+                this.bannerView = null;
                 banerWidoczny = false;
             }
         }
@@ -161,7 +162,7 @@ public class GameManager : MonoBehaviour
             }
             else
             {
-                if (sekundOdOstatniejReklamy > 280 && Advertisement.IsReady() && int.Parse(levelToLoad) > 2)
+                if (sekundOdOstatniejReklamy > 280 && Advertisement.IsReady() && levelToLoad != "temp" && int.Parse(levelToLoad) > 2)
                 {
                     Advertisement.Show();
                     iloscLeveliOdOstatniejReklamy = 0;

@@ -110,7 +110,12 @@ public class GameSceneTests : GameTest
         driveRight(2);
         Assert.Equal(5, PlayerPrefs.GetInt("prefsWorld1"));
         Host.tap("back");
-        Host.wait(1.1f);
+        Host.wait(0.3f);
+        SpriteRenderer curtain = find("sceneAnimator").GetComponent<SpriteRenderer>();
+        Assert.Equal(new Vector2(12.8f, 7.2f), (Vector2)curtain.bounds.size);
+        Assert.Equal((Vector2)Camera.main.transform.position, (Vector2)curtain.bounds.center);
+        Assert.Equal(0.6f, curtain.color.a, 1);
+        Host.wait(0.8f);
         Assert.Equal("5", manager.levelToLoad);
         Assert.NotNull(get<Brick>());
         driveRight(3);
@@ -195,10 +200,10 @@ public class GameSceneTests : GameTest
         Host.tap("settings");
         Host.wait(1.1f);
         Assert.Equal(-4.6f, x("leftRightController"), 3);
+        Host.touch("leftRightController", -1.2f, 0.6f, 0); // its top left corner, below the up/down pad
+        Host.tap("bigger");
         Host.drag(200, 100, "leftRightController");
         Host.drag(300, -150, "pauseButton");
-        Host.tap("leftRightController");
-        Host.tap("bigger");
         Host.back();
         Host.wait(1.1f);
         Assert.Equal(0, Engine.scene);

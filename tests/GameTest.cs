@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -21,6 +22,7 @@ public abstract class GameTest : IDisposable
     public void Dispose()
     {
         Directory.Delete(data, true);
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
     }
 
     // a start of the game, as the README's command makes it

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -6,11 +7,13 @@ using Xunit;
 
 public class LevelsTests : GameTest
 {
-    // each id the map's level selection opens, with its world: 24 levels a world, and the bonus levels
+    // each id the map's level selection opens, with its world: 24 levels a world, and the bonus levels,
+    // on a device whose decimals take a comma
     [Fact]
     public void everyLevelTheMapOpensLoadsItsRollerAndObjective()
     {
         menu();
+        CultureInfo.CurrentCulture = new CultureInfo("pl-PL");
         foreach (int id in Enumerable.Range(1, 168).Concat(Enumerable.Range(1001, 3)))
         {
             Exception error = Record.Exception(() =>

@@ -291,9 +291,8 @@ public class MapScene : BaseScene
 
                     //map drag
                     this.transform.Translate(deltaX, deltaPos.y * mouseSensitivity * -1, 0);
-
-                    lastPosition = Input.mousePosition;
                 }
+                lastPosition = Input.mousePosition;
             }
             if (Input.GetMouseButtonUp(0) && !popup.activeSelf)
             {

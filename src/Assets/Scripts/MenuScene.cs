@@ -493,7 +493,7 @@ public class MenuScene : BaseScene
         }
         exitWindow.SetActive(visible);
         exitVisible = visible;
-        playButtonCollider.enabled = !visible;
+        playButtonCollider.enabled = !visible && !languagesVisible;
     }
 
     public void ShowDiegoAd()

@@ -1,3 +1,4 @@
+using com.zenmevio.constructioncity2;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -27,6 +28,8 @@ public class SceneAnimator : MonoBehaviour
         animator.fadeOut = fadeOut;
         animator.fadeIn = fadeIn;
         animator.curtain = o.AddComponent<SpriteRenderer>();
+        animator.curtain.sprite = Resources.Load<Sprite>("gfx/curtain");
+        Utils.ResizeSpriteToScreen(animator.curtain);
         color.a = 0;
         animator.curtain.color = color;
     }
@@ -34,6 +37,7 @@ public class SceneAnimator : MonoBehaviour
     void Update()
     {
         secondsElapsed += Time.unscaledDeltaTime;
+        transform.position = Camera.main.transform.position + Camera.main.transform.forward;
         Color color = curtain.color;
         if (!sceneLoaded)
         {

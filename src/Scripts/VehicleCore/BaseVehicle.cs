@@ -63,12 +63,12 @@ public abstract class BaseVehicle : MonoBehaviour {
 	// as a wheel motor: a negative speed turns the wheels clockwise and drives right
 	public void accelerate (float motorSpeed)
 	{
-		body.velocity = new Vector2 (-motorSpeed * speed, 0);
+		body.velocity = new Vector2 (-motorSpeed * speed, body.velocity.y);
 	}
 
 	public void stop ()
 	{
-		body.velocity = Vector2.zero;
+		body.velocity = new Vector2 (0, body.velocity.y);
 	}
 
 	public virtual void stopLine ()

@@ -599,8 +599,10 @@ public class GameScene : BaseScene {
         SceneAnimator.loadLevel(2, 0.5f, 0.5f, Color.black);
     }
     private void loadNextLevel() {
-        int levelNumber = int.Parse(gameManager.levelToLoad);
-        gameManager.levelToLoad = (levelNumber + 1) + "";
+        if (gameManager.levelToLoad != "temp") {
+            int levelNumber = int.Parse(gameManager.levelToLoad);
+            gameManager.levelToLoad = (levelNumber + 1) + "";
+        }
         SceneAnimator.loadLevel(2, 0.5f, 0.5f, Color.black);
     }
     private void handleBackButton() {
@@ -826,6 +828,6 @@ public class GameScene : BaseScene {
         return int.Parse(value.Attributes[pos].InnerText);
     }
     private float getFloat(XmlNode value, int pos) {
-        return float.Parse(value.Attributes[pos].InnerText);
+        return float.Parse(value.Attributes[pos].InnerText, System.Globalization.CultureInfo.InvariantCulture);
     }
 }
