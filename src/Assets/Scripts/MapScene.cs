@@ -41,17 +41,17 @@ public class MapScene : BaseScene
 	void Awake ()
     {
         gameManager = GameManager.getInstance;
-        yCameraOffset = 6.4f - GameManager.getInstance.screenHalfWidth;
+        xCameraOffset = 6.4f - GameManager.getInstance.screenHalfWidth;
         initText();
         adjustBackButton();
 	}
 
-    private float yCameraOffset;
+    private float xCameraOffset;
 
     private void LateUpdate()
     {
         Vector3 position = this.transform.position;
-        position.x = Mathf.Clamp(position.x, -yCameraOffset, 7.6f + yCameraOffset);
+        position.x = Mathf.Clamp(position.x, -xCameraOffset, 7.6f + xCameraOffset);
         position.y = Mathf.Clamp(position.y, 0, 3);
         this.transform.position = position;
     }

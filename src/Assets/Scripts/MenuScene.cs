@@ -503,9 +503,8 @@ public class MenuScene : BaseScene
 
     void AdjustToScreenWidth(GameObject o, Bounds b, int boundsDirectionX, int cameraDirectionX, float alignOffsetX)
     {
-        Vector3 screenSize;
-        screenSize = o.transform.position;
-        screenSize.x = (gameManager.screenHalfWidth * cameraDirectionX) - (b.extents.x * boundsDirectionX) + alignOffsetX;
-        o.transform.position = screenSize;
+        Vector3 position = o.transform.position;
+        position.x = (gameManager.screenHalfWidth * cameraDirectionX) - (b.extents.x * boundsDirectionX) + alignOffsetX;
+        o.transform.position = position;
     }
 }

@@ -205,8 +205,8 @@ public class GameScene : BaseScene {
             for (int i = 0; i < Input.touchCount; i++) {
                 Vector3 wp = Camera.main.ScreenToWorldPoint(Input.GetTouch(i).position);
                 Vector2 touchPos = new Vector2(wp.x, wp.y);
-                Vector2 forward = Vector2.zero;
-                RaycastHit2D hit = Physics2D.Raycast(touchPos, forward);
+                Vector2 rayDirection = Vector2.zero;
+                RaycastHit2D hit = Physics2D.Raycast(touchPos, rayDirection);
                 Touch touch = Input.GetTouch(i);
                 if (touch.phase == TouchPhase.Began) {
                     if (hit.transform != null && Physics2D.Raycast(hit.transform.position, hit.transform.forward)) {
