@@ -198,7 +198,7 @@ public class GameManager : MonoBehaviour
 
                 break;
             case 2:
-                if (currentLevelID == world2MaxUnlockedLevel + (24))
+                if (currentLevelID == world2MaxUnlockedLevel + 24)
                 {
                     world2MaxUnlockedLevel++;
                     PlayerPrefs.SetInt("prefsWorld2", world2MaxUnlockedLevel);
@@ -250,7 +250,7 @@ public class GameManager : MonoBehaviour
 
     private void calculateConstants()
     {
-        var ratio = (float) Screen.width / (float) Screen.height;
+        var ratio = (float) Screen.width / Screen.height;
         screenHalfHeight = Camera.main.orthographicSize;
         screenHalfWidth = screenHalfHeight * ratio;
     }

@@ -66,7 +66,7 @@ public class SettingsScene : BaseScene
     private void adjustToScreenWidth(GameObject o, Bounds b, int boundsDirectionX, int cameraDirectionX, float alignOffsetX)
     {
         Vector3 position = o.transform.position;
-        position.x = gameManager.screenHalfWidth * cameraDirectionX - b.extents.x * boundsDirectionX + (alignOffsetX);
+        position.x = gameManager.screenHalfWidth * cameraDirectionX - b.extents.x * boundsDirectionX + alignOffsetX;
         o.transform.position = position;
     }
 
