@@ -19,7 +19,7 @@ public class ObjectivesWindow : CustomMonoBehaviour {
 
 	void Awake ()
 	{
-		spriteRenderer = base.gameObject.GetComponent<SpriteRenderer> ();
+		spriteRenderer = gameObject.GetComponent<SpriteRenderer> ();
 
 		scaleModifier = new ScaleModifier3D (transform, 0.3f, 0, 1);
 		alphaModifier = new AlphaModifier (spriteRenderer, 0.3f, 0, 1);
@@ -103,6 +103,6 @@ public class ObjectivesWindow : CustomMonoBehaviour {
 
 	public void setActive (bool act)
 	{
-		base.gameObject.SetActive (act);
+		gameObject.SetActive (act);
 	}
 }

@@ -21,7 +21,7 @@ public class ProgressClock : CustomMonoBehaviour {
 
 	void Awake ()
 	{
-		spriteRenderer = base.gameObject.GetComponent<SpriteRenderer> ();
+		spriteRenderer = gameObject.GetComponent<SpriteRenderer> ();
 
 		scaleModifier = new ScaleModifier3D (transform, 0.3f, 0, 1);
 		alphaModifier = new AlphaModifier (spriteRenderer, 0.3f, 0, 1);

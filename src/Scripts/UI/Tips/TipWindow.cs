@@ -15,7 +15,7 @@ public class TipWindow : CustomMonoBehaviour {
 
 	void Awake ()
 	{
-		spriteRenderer = base.gameObject.GetComponent<SpriteRenderer> ();
+		spriteRenderer = gameObject.GetComponent<SpriteRenderer> ();
 
 		scaleModifier = new ScaleModifier3D (transform, 0.3f, 0, 1);
 		alphaModifier = new AlphaModifier (spriteRenderer, 0.3f, 0, 1);
@@ -108,6 +108,6 @@ public class TipWindow : CustomMonoBehaviour {
 
 	public void setActive (bool act)
 	{
-		base.gameObject.SetActive (act);
+		gameObject.SetActive (act);
 	}
 }
