@@ -112,8 +112,6 @@ public class MenuWindow : MonoBehaviour {
 
 	public void prepareSkipText ()
 	{
-		string tempString = textLoader.SKIP_LEVEL;
-		tempString = tempString.Replace ("$", gameManager.skipLevelCount.ToString());
-		skipText.text = tempString;
+		skipText.text = textLoader.SKIP_LEVEL.Replace ("$", gameManager.skipLevelCount.ToString());
 	}
 }
